@@ -1,0 +1,8 @@
+namespace ValdeBex.Shared.DTOs.ABC.Payments
+{
+    public class StripeCustomerResponse
+    {
+        public string StripeCustomerId { get; set; }
+        public string AutoPayPaymentMethodId { get; set; }
+    }
+}
