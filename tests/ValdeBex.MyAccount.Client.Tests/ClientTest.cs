@@ -29,6 +29,8 @@ public abstract class ClientTest : BunitContext
 
     protected string Uri => Services.GetRequiredService<NavigationManager>().Uri;
 
+    protected void NavigateTo(string uri) => Services.GetRequiredService<NavigationManager>().NavigateTo(uri);
+
     protected GlobalStateService State => Services.GetRequiredService<GlobalStateService>();
 
     protected void LinkedCustomer() => Server.Answer("api/customer", new { id = "C1002", code = "MT-1002" });

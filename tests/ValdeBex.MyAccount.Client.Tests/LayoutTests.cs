@@ -14,7 +14,7 @@ public class LayoutTests : ClientTest
     {
         Auth.SetNotAuthorized();
         ComponentFactories.AddStub<RemoteAuthenticatorView>();
-        Services.GetRequiredService<NavigationManager>().NavigateTo("/billing");
+        NavigateTo("/billing");
 
         Render<App>();
 
@@ -33,7 +33,7 @@ public class LayoutTests : ClientTest
         layout.Find("header button.border-teal-800").Click();
         Assert.EndsWith("/authentication/logout", Uri);
 
-        Services.GetRequiredService<NavigationManager>().NavigateTo("/onboarding");
+        NavigateTo("/onboarding");
         layout.Render();
         Assert.Empty(layout.FindAll("#sidebar"));
         Assert.Contains("the screen", layout.Markup);
