@@ -4,14 +4,20 @@ using ValdeBex.Shared.DTOs.Devices.Hotspots;
 
 namespace ValdeBex.MyAccount.Client.Pages
 {
-    public partial class MyServices : ComponentBase
+    /// <summary>
+    /// A screen of the linked customer's devices (services, usage); sends a user with no linked customer to onboarding
+    /// </summary>
+    public abstract class DevicesPage : ComponentBase
     {
         [Inject]
         CustomerService CustomerService { get; set; }
         [Inject]
         NavigationManager Navigation { get; set; }
 
-        private List<DeviceUsageDto> devices;
+        /// <summary>
+        /// null while loading
+        /// </summary>
+        protected List<DeviceUsageDto> devices;
 
         protected override async Task OnInitializedAsync()
         {
