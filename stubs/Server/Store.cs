@@ -10,7 +10,9 @@ public class Store
     public Dictionary<string, string> Codes { get; } = new(StringComparer.OrdinalIgnoreCase);
 
     public static Store Load(string path) =>
-        new() { Customers = JsonSerializer.Deserialize<List<CustomerRecord>>(File.ReadAllText(path), JsonSerializerOptions.Web)! };
+        new() { Customers = JsonSerializer.Deserialize<List<CustomerRecord>>(File.ReadAllText(path), ReadOptions)! };
+
+    private static readonly JsonSerializerOptions ReadOptions = new(JsonSerializerOptions.Web) { ReadCommentHandling = JsonCommentHandling.Skip };
 
     /// <summary>The customer with this id that the user has linked, else null</summary>
     public CustomerRecord? Linked(string sub, string? customerId) =>
