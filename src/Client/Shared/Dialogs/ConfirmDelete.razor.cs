@@ -1,8 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using System.Reactive;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace ValdeBex.MyAccount.Client.Shared.Dialogs;
