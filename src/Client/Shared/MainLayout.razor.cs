@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Security.Claims;
-using System.Security.Principal;
 
 namespace ValdeBex.MyAccount.Client.Shared
 {
@@ -83,9 +82,7 @@ namespace ValdeBex.MyAccount.Client.Shared
             var authState = await AuthenticationStateProvider.GetAuthenticationStateAsync();
             user = authState.User;
 
-            IIdentity? i = user.Identity;
-
-            if (i is not null && i.IsAuthenticated)
+            if (user.Identity is { IsAuthenticated: true })
             {
                 await CustomerService.GetSessionUser();
             }
