@@ -27,7 +27,7 @@ namespace ValdeBex.MyAccount.Client.Shared.Usage
             builder.AddAttribute(9, "class", "mx-auto w-full");
             builder.OpenElement(10, "h2");
             builder.AddAttribute(11, "class", "w-full text-center text-5xl font-semibold");
-            builder.AddContent(12, (object)UsageDto.TotalDataUsage);
+            builder.AddContent(12, UsageDto.TotalDataUsage);
             builder.CloseElement();
             builder.AddMarkupContent(13, "\n                    ");
             builder.OpenElement(14, "h5");
